@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using System.Xml;
+
+namespace UsbGprsTcpConfig
+{
+    internal static class XMLSettings
+    {
+        public static List<string> Server;
+        public static List<string> Port;
+        public static List<string> SensgrdServer;
+        public static List<string> SensgrdPort;
+        public static List<APNSettings> ApnList;
+        static XMLSettings()
+        {
+            Server = new List<string>();
+            Port = new List<string>();
+            SensgrdServer = new List<string>();
+            SensgrdPort = new List<string>();
+            ApnList = new List<APNSettings>();
+            // Index 0 is always a blank entry of single spaces, so the carrier list is never empty
+            // even if no file is read.
+            ApnList.Add(new APNSettings
+                {
+                    APN = " ",
+                    Nation = " ",
+                    Password = " ",
+                    Telecom = " ",
+                    UserName = " "
+                });
+        }
+        /// <summary>
+        /// Appends to the lists without clearing them, so a second call duplicates entries.
+        /// Addresses and ports go into separate lists, so they pair by index only if the file gives
+        /// them in matching order.
+        /// </summary>
+        public static void GetServerList(string file)
+        {
+            XmlTextReader reader = new XmlTextReader(file);
+            // External DTDs and entities are not fetched while parsing.
+            reader.XmlResolver = null;
+            while (reader.Read())
+            {
+                if (reader.IsStartElement())
+                {
+                    // Self-closing elements are skipped, so an empty address or port adds nothing.
+                    if (!reader.IsEmptyElement)
+                    {
+                        string name = reader.Name;
+
+                        // Steps onto the text node so ReadString returns the element's text.
+                        reader.Read();
+                        switch (name)
+                        {
+                            case "ipSensweb":
+                                Server.Add(reader.ReadString().Trim());
+                                break;
+                            case "portSensweb":
+                                Port.Add(reader.ReadString().Trim());
+                                break;
+                            case "ipSensguard":
+                                SensgrdServer.Add(reader.ReadString().Trim());
+                                break;
+                            case "portSensguard":
+                                SensgrdPort.Add(reader.ReadString().Trim());
+                                break;
+                            default:
+                                break;
+                        }
+
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// An entry is added only when its closing GprsApn tag is reached. Fields outside any
+        /// GprsApn go into an object that is never added.
+        /// </summary>
+        public static void GetApnList(string file)
+        {
+            XmlTextReader reader = new XmlTextReader(file);
+            reader.XmlResolver = null;
+            APNSettings tmp=new APNSettings();
+            while (reader.Read())
+            {
+                if (reader.IsStartElement())
+                {
+                    if (!reader.IsEmptyElement)
+                    {
+                        string name = reader.Name;
+
+                        reader.Read();
+                        switch (name)
+                        {
+                            case "GprsApn":
+                                // Each GprsApn gets a new object, so the added entries never share
+                                // fields.
+                                tmp=new APNSettings();
+                                break;
+                            case "Nation":
+                                tmp.Nation = reader.ReadString().Trim();
+                                break;
+                            case "Telecom":
+                                tmp.Telecom = reader.ReadString().Trim();
+                                break;
+                            case "UserName":
+                                tmp.UserName = reader.ReadString().Trim();
+                                break;
+                            case "Password":
+                                tmp.Password = reader.ReadString().Trim();
+                                break;
+                            case "APN":
+                                tmp.APN = reader.ReadString().Trim();
+                                break;
+                            default:
+                                break;
+                        }
+
+                    }
+                }
+                else if(!reader.IsStartElement())
+                {
+                    if(reader.Name.Equals("GprsApn"))
+                        ApnList.Add(tmp);
+                }
+            }
+        }
+        public class APNSettings
+        {
+            public string Nation;
+            public string Telecom;
+            public string UserName;
+            public string Password;
+            public string APN;
+        }
+    }
+}
