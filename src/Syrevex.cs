@@ -371,8 +371,8 @@ namespace UsbGprsTcpConfig
             // If maximum submitted - we switch to paging
             if (given > _OldSerialsCountLimit)
             {
-                // Integer division: a count of 40 requests 40 / 15 = 2 pages, numbered 1 and 2.
-                ReadSerialsPages(given / MAX_SERIAL_NUMBERS_PAGE);
+                // Rounded up: a count of 40 requests 3 pages, numbered 1 to 3.
+                ReadSerialsPages((given + MAX_SERIAL_NUMBERS_PAGE - 1) / MAX_SERIAL_NUMBERS_PAGE);
             }
             else
             {

@@ -125,6 +125,14 @@ namespace UsbGprsTcpConfig.Tests
         }
 
         [Fact]
+        public void AllSixteenAllowedSensorsReachTheFormOverPages()
+        {
+            Callbacks.PlugIn("type AA\n" + string.Concat(Enumerable.Range(1, 16).Select(s => Sensor(s))));
+            Syrevex.GetAllowedSerials();
+            Assert.Equal(Enumerable.Range(1, 16).Select(s => (long)s), calls.Next<long[]>("allowed").Where(s => s != 0));
+        }
+
+        [Fact]
         public void TodaysVisitsPerSensorLeaveOutSerialsFrom20To30Million()
         {
             Callbacks.PlugIn("type AA\n" + Sensor(1001, 1, 2, 3) + Sensor(25000000, 5) + Sensor(1003, 0, 300));
