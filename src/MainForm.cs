@@ -80,7 +80,8 @@ namespace UsbGprsTcpConfig
         {
             Syrevex.DevType type = Syrevex.GetDeviceType();
             bool tcpip = type == Syrevex.DevType.TCPIP;
-            if (!tcpip && !IsMobile(type))
+            // GetDeviceType gives Basic for any type other than TCP/IP and the GPRS and 3G ones.
+            if (type == Syrevex.DevType.Basic)
             {
                 Syrevex.Log("Read the collector before saving its settings.");
                 return;
@@ -117,12 +118,6 @@ namespace UsbGprsTcpConfig
                 Syrevex._GPRSPassword = apnPasswordTextBox.Text;
                 Syrevex.SetGPRSsettings();
             }
-        }
-
-        private static bool IsMobile(Syrevex.DevType type)
-        {
-            return type == Syrevex.DevType.GPRS || type == Syrevex.DevType.THREEG
-                || type == Syrevex.DevType.THREEG_LR_SLR || type == Syrevex.DevType.SENSGUARD_3G;
         }
 
         private static bool TryParseAddress(string text, out IPAddress address)
