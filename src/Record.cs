@@ -18,7 +18,7 @@ namespace UsbGprsTcpConfig
         /// Rejects serials from 20,000,000 to 30,000,000 inclusive; for example 25,000,000 gives
         /// 1.25 and is invalid.
         /// </summary>
-        public static bool isSerialValid(int serial)
+        public static bool isSerialValid(long serial)
         {
             double d = serial / 20000000.0;
             if (d >= 1.0 && d <= 1.5)
@@ -36,7 +36,7 @@ namespace UsbGprsTcpConfig
             int hr = 0;
             int idx = 9;
             // Little-endian serial from bytes 2 to 5.
-            int sr = buf[2] + (buf[3] << 8) + (buf[4] << 16) + (buf[5] << 24);
+            long sr = buf[2] + (buf[3] << 8) + (buf[4] << 16) + ((long)buf[5] << 24);
             bool isVal = isSerialValid(sr);
             if (!isVal) isValid = false;
             Serial = sr.ToString();

@@ -302,7 +302,8 @@ namespace UsbGprsTcpConfig
 
         /// <summary>
         /// Fires once per command because AutoReset is false. The one-shot handler runs and is
-        /// cleared, and ready is restored so later writes are sent instead of queued.
+        /// cleared, ready is restored so later writes are sent instead of queued, and the next
+        /// queued command is sent.
         /// </summary>
         private static void usbTimeout_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
@@ -314,6 +315,11 @@ namespace UsbGprsTcpConfig
             Log("USB operation timed out. cmd={0}", lastCmd);
             TimeoutStop();
             ready = true;
+            if (cmdQueue.Count > 0)
+            {
+                Write(cmdQueue[0]);
+                cmdQueue.RemoveAt(0);
+            }
         }
 
         /// <summary>
@@ -389,7 +395,7 @@ namespace UsbGprsTcpConfig
                     byte mid2Byte = reply[++ptr];
                     byte highByte = reply[++ptr];
                     // Little-endian: bytes 0x01, 0x02, 0x00, 0x00 give 0x0201 = 513.
-                    long value = lowByte + (mid1Byte << 8) + (mid2Byte << 16) + (highByte << 24);
+                    long value = lowByte + (mid1Byte << 8) + (mid2Byte << 16) + ((long)highByte << 24);
                     allowedSerialNumbers[i] = value;
                 }
                 UpdateAllowedSensors(allowedSerialNumbers);
@@ -445,10 +451,9 @@ namespace UsbGprsTcpConfig
         {
             // Any reply, even a failed read, ends the wait for this command.
             TimeoutStop();
-            // Only a successful read reaches the code below, which sets ready and sends the next
-            // queued command.
-            if (buf.Status != HidDeviceData.ReadStatus.Success)
-                return;
+            // Only a successful read is handled by the switch; a failed one still sets ready and
+            // sends the next queued command below.
+            if (buf.Status == HidDeviceData.ReadStatus.Success)
             switch (buf.Data[1])
             {
                 case _GetStatus:    // статус - 4
@@ -686,13 +691,14 @@ namespace UsbGprsTcpConfig
 
             // Bytes 59..64 are the report positions that GetStatus_Reply stores at Status
             // TimeHours..DateYear (58..63).
-            data[59] = (byte)DateTime.Now.Hour;
-            data[60] = (byte)DateTime.Now.Minute;
-            data[61] = (byte)DateTime.Now.Second;
-            data[62] = (byte)DateTime.Now.Day;
-            data[63] = (byte)DateTime.Now.Month;
+            DateTime now = DateTime.Now;
+            data[59] = (byte)now.Hour;
+            data[60] = (byte)now.Minute;
+            data[61] = (byte)now.Second;
+            data[62] = (byte)now.Day;
+            data[63] = (byte)now.Month;
             // Two-digit year: 2024 is sent as 24.
-            data[64] = (byte)(DateTime.Now.Year - 2000);
+            data[64] = (byte)(now.Year - 2000);
             Write(data);
         }
 
@@ -834,11 +840,11 @@ namespace UsbGprsTcpConfig
             //9.// Интервал передачи данных ( младший байт )
             _TCPIPUploadInterval = (uint)(reply[25] + (reply[26] << 8));
             //32.RelayIncomingPreset
-            RelayIncomingPreset = reply[33] + (reply[34] << 8) + (reply[35] << 16) + (reply[36] << 24);
+            RelayIncomingPreset = reply[33] + (reply[34] << 8) + (reply[35] << 16) + ((long)reply[36] << 24);
             //36.RelayOutgoingPreset
-            RelayOutgoingPreset = reply[37] + (reply[38] << 8) + (reply[39] << 16) + (reply[40] << 24);
+            RelayOutgoingPreset = reply[37] + (reply[38] << 8) + (reply[39] << 16) + ((long)reply[40] << 24);
             //40.TotalInPreset          // Предуст. для суммарного вх. ( 3 байта - число 15 в двоичной системе исчисления, 4 байт - индекс датчика ( считаем с нуля ) или FF для пропуска )
-            TotalInPreset = reply[41] + (reply[42] << 8) + (reply[43] << 16) + (reply[44] << 24);
+            TotalInPreset = reply[41] + (reply[42] << 8) + (reply[43] << 16) + ((long)reply[44] << 24);
             //44.RelayTimeOn            // ! для ПК30+У СК ( тип вых.реле - таймер ) Задержка на ( в сек, 1 секундных тиков )
             RelayTimeOn = reply[45] + (reply[46] << 8);
             //46.IncomingAction,      // Вх. гистерезис
@@ -972,6 +978,8 @@ namespace UsbGprsTcpConfig
 
             data[rp++] = (byte)(_TCPIPUploadInterval & 0xFF);
             data[rp++] = (byte)(_TCPIPUploadInterval >> 8);
+            // Bytes 27..32 are skipped and stay 0, so no MAC is written.
+            rp += 6; // skip
 
             data[rp++] = (byte)(RelayIncomingPreset & 0xFF);
             data[rp++] = (byte)((RelayIncomingPreset >> 8) & 0xFF);
@@ -1013,14 +1021,15 @@ namespace UsbGprsTcpConfig
             data[p++] = 0;
             data[p++] = _SetGPRSsettings1;
             byte[] ip = _TCPIPRemoteServerIP.GetAddressBytes();
-            // Byte 2 is sent as 0xFF. The address follows in GetAddressBytes order, with the first
-            // octet at byte 3.
-            data[p++] = 0xFF; data[p++] = ip[0]; data[p++] = ip[1]; data[p++] = ip[2]; data[p++] = ip[3];
+            // Byte 2 is sent as 0xFF. The address follows last octet first, as the reply gives it,
+            // with the last octet at byte 3.
+            data[p++] = 0xFF; data[p++] = ip[3]; data[p++] = ip[2]; data[p++] = ip[1]; data[p++] = ip[0];
             data[p++] = (byte)(_TCPIPRemoteServerPort & 0xFF);
             data[p++] = (byte)(_TCPIPRemoteServerPort >> 8);
+            // Bytes 9..12 are skipped and stay 0, so no factory number is written.
+            p++;p++;p++;p++; // skip
 
-            // The three 16-byte fields follow the port directly, at bytes 9, 25 and 41. Bytes
-            // 57..64 get 0xFF.
+            // The three 16-byte fields follow at bytes 13, 29 and 45. Bytes 61..64 get 0xFF.
             for (int i = 0; i < smsc.Length; i++)
                 data[p++] = smsc[i];
             for (int i = 0; i < numberSettings.Length; i++)
@@ -1135,7 +1144,7 @@ namespace UsbGprsTcpConfig
                 {
                     continue;
                 }
-                allowedSerialNumbers[currentSerialNumber++] = reply[++ptr] + (reply[++ptr] << 8) + (reply[++ptr] << 16) + (reply[++ptr] << 24);
+                allowedSerialNumbers[currentSerialNumber++] = reply[++ptr] + (reply[++ptr] << 8) + (reply[++ptr] << 16) + ((long)reply[++ptr] << 24);
             }
             // Pages are requested 1..Page in order and served one at a time through the queue, so
             // the form is updated when the reply for the last page arrives.

@@ -38,6 +38,7 @@ namespace UsbGprsTcpConfig
             XmlTextReader reader = new XmlTextReader(file);
             // External DTDs and entities are not fetched while parsing.
             reader.XmlResolver = null;
+            using (reader)
             while (reader.Read())
             {
                 if (reader.IsStartElement())
@@ -47,8 +48,8 @@ namespace UsbGprsTcpConfig
                     {
                         string name = reader.Name;
 
-                        // Steps onto the text node so ReadString returns the element's text.
-                        reader.Read();
+                        // ReadString reads the element's text and stops on its end tag, so a child
+                        // element right after a start tag is still met by the loop.
                         switch (name)
                         {
                             case "ipSensweb":
@@ -80,6 +81,7 @@ namespace UsbGprsTcpConfig
             XmlTextReader reader = new XmlTextReader(file);
             reader.XmlResolver = null;
             APNSettings tmp=new APNSettings();
+            using (reader)
             while (reader.Read())
             {
                 if (reader.IsStartElement())
@@ -88,7 +90,6 @@ namespace UsbGprsTcpConfig
                     {
                         string name = reader.Name;
 
-                        reader.Read();
                         switch (name)
                         {
                             case "GprsApn":

@@ -1,7 +1,7 @@
 // Stand-in for the collector, a USB device that can't be had here: its memory, read from the file
 // that COLLECTOR names, and the reply it computes from that memory to each 65-byte report. Each
-// request is read in the layout that the program writes it, each reply laid out as the program
-// reads it, with the command echoed in byte 1.
+// reply is laid out as the program reads it, with the command echoed in byte 1; settings are
+// saved from the bytes where their reply gives them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -106,17 +106,15 @@ namespace HIDLibrary
                     Array.Copy(gprs2, 2, reply, 2, 63);
                     break;
                 case 0x12:
-                    // No factory number (9..12) and no MAC (27..32 of the reply): those stay.
+                    // No factory number (9..12) and no MAC (27..32): those stay.
                     Array.Copy(request, 2, tcpip, 2, 7);     // DHCP, server address, port
                     Array.Copy(request, 13, tcpip, 13, 14);  // local address, mask, gateway, upload interval
-                    Array.Copy(request, 27, tcpip, 33, 16);  // relay presets, ON time, actions
+                    Array.Copy(request, 33, tcpip, 33, 16);  // relay presets, ON time, actions
                     break;
                 case 0x13:
-                    // The address comes first octet first and is answered last octet first.
-                    for (int i = 0; i < 4; i++)
-                        gprs1[3 + i] = request[6 - i];
-                    Array.Copy(request, 7, gprs1, 7, 2);     // port
-                    Array.Copy(request, 9, gprs1, 13, 48);   // SMSC, settings number, reports number
+                    // No factory number (9..12): it stays.
+                    Array.Copy(request, 3, gprs1, 3, 6);     // server address, port
+                    Array.Copy(request, 13, gprs1, 13, 48);  // SMSC, settings number, reports number
                     break;
                 case 0x14:
                     // Strings come padded with 0xFF and are answered padded with zeros.

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,16 +9,30 @@ namespace UsbGprsTcpConfig.Tests
 {
     public class XMLSettingsTests
     {
+        /// <summary>
+        /// The shipped files are read as they are, then once more with no whitespace between tags.
+        /// </summary>
         [Fact]
         public void ShippedListsPairServersWithPortsAndFollowTheBlankApnEntry()
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
-            XMLSettings.GetServerList(Path.Combine(folder, "ServerList.xml"));
-            XMLSettings.GetApnList(Path.Combine(folder, "ApnList.xml"));
+            string servers = Path.Combine(folder, "ServerList.xml"), apns = Path.Combine(folder, "ApnList.xml");
+            string compact = Path.GetTempFileName();
+            Func<string, string> compacted = file =>
+            {
+                File.WriteAllText(compact, Regex.Replace(File.ReadAllText(file), @">\s+<", "><"));
+                return compact;
+            };
+            XMLSettings.GetServerList(servers);
+            XMLSettings.GetServerList(compacted(servers));
+            XMLSettings.GetApnList(apns);
+            XMLSettings.GetApnList(compacted(apns));
+            File.Delete(compact);
 
-            Assert.Equal(new[] { "127.0.0.2:8080" }, XMLSettings.Server.Zip(XMLSettings.Port, (s, p) => s + ":" + p));
-            Assert.Equal(new[] { "127.0.0.3:8081" }, XMLSettings.SensgrdServer.Zip(XMLSettings.SensgrdPort, (s, p) => s + ":" + p));
-            Assert.Equal(new[] { " | | | | ", "Nation A|Telecom One|user1|pass1|internet.one", "Nation B|Telecom Two|user2|pass2|internet.two" },
+            Assert.Equal(new[] { "127.0.0.2:8080", "127.0.0.2:8080" }, XMLSettings.Server.Zip(XMLSettings.Port, (s, p) => s + ":" + p));
+            Assert.Equal(new[] { "127.0.0.3:8081", "127.0.0.3:8081" }, XMLSettings.SensgrdServer.Zip(XMLSettings.SensgrdPort, (s, p) => s + ":" + p));
+            string[] entries = { "Nation A|Telecom One|user1|pass1|internet.one", "Nation B|Telecom Two|user2|pass2|internet.two" };
+            Assert.Equal(new[] { " | | | | " }.Concat(entries).Concat(entries),
                 XMLSettings.ApnList.Select(a => string.Join("|", a.Nation, a.Telecom, a.UserName, a.Password, a.APN)));
         }
     }
