@@ -13,10 +13,10 @@ namespace UsbGprsTcpConfig
 
         public static void RelayInfo(RichTextBox diTextBox, int incomingCount, int outgoingCount)
         {
-            // && binds tighter than ||, so device type 172 reports disabled whatever the presets
+            // && binds tighter than ||, so a 3G collector reports disabled whatever the presets
             // hold.
             if (Syrevex.RelayIncomingPreset == 0 && Syrevex.RelayOutgoingPreset == 0 
-                || Syrevex.DeviceType == 172) // May not have facility for relay.
+                || Syrevex.DeviceType == Syrevex._DeviceTypeThreeG) // May not have facility for relay.
             {
                 RelayDisabled(diTextBox);
                 return;

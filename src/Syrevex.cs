@@ -611,8 +611,7 @@ namespace UsbGprsTcpConfig
         {
             byte[] data = new byte[65];
             data[0] = 0x00;
-            // 27 is _SendTestSMS.
-            data[1] = 27;
+            data[1] = _SendTestSMS;
             for (uint i = 2; i < 65; i++)
                 data[i] = _NOT_USED;
 
@@ -623,8 +622,7 @@ namespace UsbGprsTcpConfig
         {
             byte[] data = new byte[65];
             data[0] = 0x00;
-            // 26 is _PinCodeSet.
-            data[1] = 26;            
+            data[1] = _PinCodeSet;
             // The PIN fills bytes from 2 on. Its length must not exceed 63, or the write runs past
             // the report.
             for (int i = 0; i < pinCode.Length; i++)
@@ -855,7 +853,7 @@ namespace UsbGprsTcpConfig
             //31.CollectorMacHigh,
             const int baseAddress = (int)TCPIPsettings.CollectorMacLow;
             // MAC bytes reply[27..32] go to CollectorMac[0..5].
-            for (int i = 26; i <= 31; i++)
+            for (int i = baseAddress; i <= (int)TCPIPsettings.CollectorMacHigh; i++)
             {
                 int index = i - baseAddress;
                 CollectorMac[index] = reply[i + 1];
@@ -895,7 +893,7 @@ namespace UsbGprsTcpConfig
                     // Fields are read at the GPRSsettings2 value plus one: APN at reply[2..32],
                     // user at reply[33..48], password at reply[49..64]. Each stops at the first
                     // zero byte and maps one byte to one char.
-                    for (int i = 1; i <= (int)GPRSsettings2.APNASCIILast; i++)
+                    for (int i = (int)GPRSsettings2.APNASCIIFirst; i <= (int)GPRSsettings2.APNASCIILast; i++)
                     {
                         if (reply[i + 1] == 0) // stop if empty
                         {
