@@ -1,6 +1,3 @@
-using System.Windows.Forms;
-using HIDLibrary;
-
 namespace UsbGprsTcpConfig
 {
     /// <summary>
@@ -37,8 +34,7 @@ namespace UsbGprsTcpConfig
             int idx = 9;
             // Little-endian serial from bytes 2 to 5.
             long sr = buf[2] + (buf[3] << 8) + (buf[4] << 16) + ((long)buf[5] << 24);
-            bool isVal = isSerialValid(sr);
-            if (!isVal) isValid = false;
+            if (!isSerialValid(sr)) isValid = false;
             Serial = sr.ToString();
             // Sums 24 little-endian 16-bit hourly counts from byte 9, so the buffer needs at least
             // 57 bytes.

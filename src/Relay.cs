@@ -8,7 +8,7 @@ namespace UsbGprsTcpConfig
         public static void RelayDisabled(RichTextBox diTextBox)
         {
             diTextBox.AppendText(Environment.NewLine);
-            diTextBox.AppendText(String.Format("Remote Relay: Disabled\r\n"));
+            diTextBox.AppendText("Remote Relay: Disabled\r\n");
         }
 
         public static void RelayInfo(RichTextBox diTextBox, int incomingCount, int outgoingCount)

@@ -165,7 +165,7 @@ namespace UsbGprsTcpConfig
         /// </summary>
         public static DevType GetDeviceType()
         {
-            switch (Syrevex.DeviceType)
+            switch (DeviceType)
             {
                 case _DeviceTypeTCPIP: return DevType.TCPIP;
                 case _DeviceTypeGPRS: return DevType.GPRS;
@@ -238,7 +238,7 @@ namespace UsbGprsTcpConfig
         /// <returns> True в случае устройство найдено, False в случае, что не найдено.</returns>
         public static bool FindDevice()
         {
-            if (IsReady == true) return true;
+            if (IsReady) return true;
             // A running timeout means a command is still waiting for its reply, so the device is
             // not enumerated again meanwhile.
             if (usbTimeout != null && usbTimeout.Enabled)
@@ -395,8 +395,7 @@ namespace UsbGprsTcpConfig
                     byte mid2Byte = reply[++ptr];
                     byte highByte = reply[++ptr];
                     // Little-endian: bytes 0x01, 0x02, 0x00, 0x00 give 0x0201 = 513.
-                    long value = lowByte + (mid1Byte << 8) + (mid2Byte << 16) + ((long)highByte << 24);
-                    allowedSerialNumbers[i] = value;
+                    allowedSerialNumbers[i] = lowByte + (mid1Byte << 8) + (mid2Byte << 16) + ((long)highByte << 24);
                 }
                 UpdateAllowedSensors(allowedSerialNumbers);
             }
@@ -421,8 +420,7 @@ namespace UsbGprsTcpConfig
         private static void ReadNote_Reply(byte[] reply)
         {
             Record r = new Record(reply);
-            byte cmd = reply[1];
-            switch (cmd)
+            switch (reply[1])
             {
                 // ReadTodayData = 7  // считывание последних данных с подключенных датчиков
                 case _ReadTodayData:
@@ -580,7 +578,7 @@ namespace UsbGprsTcpConfig
                 Log("Unexpected critical error. Collector write failed.");
                 return;
             }
-            if (ready == true)
+            if (ready)
             {
                 // Kept only for the timeout log message.
                 lastCmd = data[1];
@@ -670,8 +668,8 @@ namespace UsbGprsTcpConfig
         public static void ClearCollectorMemory()
         {
             byte[] data = new byte[65];
-            data[0x00] = 0;
-            data[0x01] = _ClearCollectorMemory;
+            data[0] = 0x00;
+            data[1] = _ClearCollectorMemory;
             for (uint i = 2; i < 65; i++)
                 data[i] = _NOT_USED;
             Write(data);
@@ -736,7 +734,7 @@ namespace UsbGprsTcpConfig
             if (part == 1) data[1] = _GetGPRSsettings1;
             else if (part == 2) data[1] = _GetGPRSsettings2;
 
-            for (uint i = 2u; i < 65; i++) data[i] = _NOT_USED;
+            for (uint i = 2; i < 65; i++) data[i] = _NOT_USED;
             Write(data);
         }
 
@@ -749,11 +747,11 @@ namespace UsbGprsTcpConfig
             DeviceType = reply[2];
             switch (DeviceType)
             {
-                case (_DeviceTypeTCPIP): GetTCPIPsettings(); break;
-                case (_DeviceTypeThreeG_LR_SLR):
-                case (_DeviceTypeSGThreeG):
-                case (_DeviceTypeGPRS):
-                case (_DeviceTypeThreeG): GetGPRSsettings(); break;
+                case _DeviceTypeTCPIP: GetTCPIPsettings(); break;
+                case _DeviceTypeThreeG_LR_SLR:
+                case _DeviceTypeSGThreeG:
+                case _DeviceTypeGPRS:
+                case _DeviceTypeThreeG: GetGPRSsettings(); break;
                 default: break;
             }
         }
@@ -779,8 +777,7 @@ namespace UsbGprsTcpConfig
         /// <param name="reply"></param>
         private static void PinCodeSet_Reply(byte[] reply)
         {
-            byte answer = reply[2];
-            switch (answer)
+            switch (reply[2])
             {
                 case 1:
                     break;
@@ -812,7 +809,7 @@ namespace UsbGprsTcpConfig
             //MCU -> PC: {0x00,0x0F,0xAA,0x08,0x08,0x08,0x08,0x00,0x00,0x00,0x10,0x08,0x08,0x08,0x08,0x01,0x01,0x01,0x01,0x08,0x08,0x08,0x08,0x00,0x00,192,168,5,220,168,0,0,0,168,0,0,0,16,0,0,0,168,2,192,0,200,0,37,2,98,1,0}
 
             //0.DHCPEnabled = 1,    // Использовать статический IP/Установить параметры по умолчанию ( 0 - использовать статический IP, 1 - использовать динамический IP )
-            _TCPIPAutoGetSettings = (reply[2] == 1 ? true : false);
+            _TCPIPAutoGetSettings = reply[2] == 1;
             //1. // IP адрес удаленного сервера
             string ip = string.Format("{0}.{1}.{2}.{3}", reply[6], reply[5], reply[4], reply[3]);
             // The address is stored last octet first: reply[3..6] = 220, 5, 168, 192 reads as
@@ -1120,7 +1117,6 @@ namespace UsbGprsTcpConfig
         private static void ReadSerialsPages(int pages)
         {
             ClearAllowedSerials();
-            currentSerialNumber = 0;
             Page = pages;
             for (int i = 1; i <= pages; i++)
                 GetAllowedSerialsPage(i);

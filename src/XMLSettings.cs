@@ -118,7 +118,7 @@ namespace UsbGprsTcpConfig
 
                     }
                 }
-                else if(!reader.IsStartElement())
+                else
                 {
                     if(reader.Name.Equals("GprsApn"))
                         ApnList.Add(tmp);
