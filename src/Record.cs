@@ -28,7 +28,7 @@ namespace UsbGprsTcpConfig
         {
             // Construct the source data
             isValid = true;
-            int[] countrs = new int[HRS];
+            int[] counters = new int[HRS];
             Visits = 0;
             int hr = 0;
             int idx = 9;
@@ -40,8 +40,8 @@ namespace UsbGprsTcpConfig
             // 57 bytes.
             for (; hr < HRS; hr++)
             {
-                countrs[hr] = buf[idx] + (buf[idx + 1] << 8);
-                Visits += countrs[hr];
+                counters[hr] = buf[idx] + (buf[idx + 1] << 8);
+                Visits += counters[hr];
                 idx += 2;
             }
         }

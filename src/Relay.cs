@@ -106,22 +106,22 @@ namespace UsbGprsTcpConfig
             outgoingComboBox.SelectedIndex = 0;
         }
 
-        public static void RelayCheckBoxChanged(CheckBox RelayCheckBox,
+        public static void RelayCheckBoxChanged(CheckBox relayCheckBox,
             ComboBox incomingComboBox, ComboBox outgoingComboBox,
             TextBox incomingTextBox, TextBox outgoingTextBox, TextBox timeOnTextBox)
         {
-            incomingTextBox.Enabled = RelayCheckBox.Checked;
-            outgoingTextBox.Enabled = RelayCheckBox.Checked;
+            incomingTextBox.Enabled = relayCheckBox.Checked;
+            outgoingTextBox.Enabled = relayCheckBox.Checked;
             // Zeroing both presets makes the saved settings read as disabled. The time-on value is
             // kept.
-            if (!RelayCheckBox.Checked) // Is it just being disabled?
+            if (!relayCheckBox.Checked) // Is it just being disabled?
             {
                 incomingTextBox.Text = "0";
                 outgoingTextBox.Text = "0";
             }
-            timeOnTextBox.Enabled = RelayCheckBox.Checked;
-            incomingComboBox.Enabled = RelayCheckBox.Checked;
-            outgoingComboBox.Enabled = RelayCheckBox.Checked;
+            timeOnTextBox.Enabled = relayCheckBox.Checked;
+            incomingComboBox.Enabled = relayCheckBox.Checked;
+            outgoingComboBox.Enabled = relayCheckBox.Checked;
         }
 
         public static void SaveRelay(ComboBox incomingComboBox, ComboBox outgoingComboBox,

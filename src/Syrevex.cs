@@ -886,7 +886,7 @@ namespace UsbGprsTcpConfig
                 if (reply[1] == _GetGPRSsettings2)
                 {
                     // Section 2
-                    StringBuilder ip = new StringBuilder();
+                    StringBuilder text = new StringBuilder();
                     // Fields are read at the GPRSsettings2 value plus one: APN at reply[2..32],
                     // user at reply[33..48], password at reply[49..64]. Each stops at the first
                     // zero byte and maps one byte to one char.
@@ -896,31 +896,31 @@ namespace UsbGprsTcpConfig
                         {
                             break;
                         }
-                        ip.Append((char)reply[i + 1]);
+                        text.Append((char)reply[i + 1]);
                     }
-                    _GPRSAccessPointName = ip.ToString();
+                    _GPRSAccessPointName = text.ToString();
 
-                    ip = new StringBuilder();
+                    text = new StringBuilder();
                     for (int i = (int)GPRSsettings2.GPRSNameFirst; i <= (int)GPRSsettings2.GPRSNameLast; i++)
                     {
                         if (reply[i + 1] == 0) // stop if empty
                         {
                             break;
                         }
-                        ip.Append((char)reply[i + 1]);
+                        text.Append((char)reply[i + 1]);
                     }
-                    _GPRSUsername = ip.ToString();
+                    _GPRSUsername = text.ToString();
 
-                    ip = new StringBuilder();
+                    text = new StringBuilder();
                     for (int i = (int)GPRSsettings2.GPRSPassFirst; i <= (int)GPRSsettings2.GPRSPassLast; i++)
                     {
                         if (reply[i + 1] == 0) // stop if empty
                         {
                             break;
                         }
-                        ip.Append((char)reply[i + 1]);
+                        text.Append((char)reply[i + 1]);
                     }
-                    _GPRSPassword = ip.ToString();
+                    _GPRSPassword = text.ToString();
 
                     // The form is refreshed only after part 2, so both halves are in place.
                     UpdateDeviceInfo(collectorSettings);
@@ -1117,7 +1117,7 @@ namespace UsbGprsTcpConfig
         private static void ReadSerialsPages(int pages)
         {
             ClearAllowedSerials();
-            Page = pages;
+            LastPage = pages;
             for (int i = 1; i <= pages; i++)
                 GetAllowedSerialsPage(i);
         }
@@ -1125,7 +1125,7 @@ namespace UsbGprsTcpConfig
         /// <summary>
         /// Last page number requested; GetAllowedSerialsPage_Reply compares reply[2] against it.
         /// </summary>
-        static int Page;
+        static int LastPage;
         private static void GetAllowedSerialsPage_Reply(byte[] reply)
         {
             // Deserializing SerialsPage
@@ -1140,9 +1140,9 @@ namespace UsbGprsTcpConfig
                 }
                 allowedSerialNumbers[currentSerialNumber++] = reply[++ptr] + (reply[++ptr] << 8) + (reply[++ptr] << 16) + ((long)reply[++ptr] << 24);
             }
-            // Pages are requested 1..Page in order and served one at a time through the queue, so
-            // the form is updated when the reply for the last page arrives.
-            if (reply[2] == Page)
+            // Pages are requested 1..LastPage in order and served one at a time through the queue,
+            // so the form is updated when the reply for the last page arrives.
+            if (reply[2] == LastPage)
                 UpdateAllowedSensors(allowedSerialNumbers);
         }
 

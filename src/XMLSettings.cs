@@ -80,7 +80,7 @@ namespace UsbGprsTcpConfig
         {
             XmlTextReader reader = new XmlTextReader(file);
             reader.XmlResolver = null;
-            APNSettings tmp=new APNSettings();
+            APNSettings entry=new APNSettings();
             using (reader)
             while (reader.Read())
             {
@@ -95,22 +95,22 @@ namespace UsbGprsTcpConfig
                             case "GprsApn":
                                 // Each GprsApn gets a new object, so the added entries never share
                                 // fields.
-                                tmp=new APNSettings();
+                                entry=new APNSettings();
                                 break;
                             case "Nation":
-                                tmp.Nation = reader.ReadString().Trim();
+                                entry.Nation = reader.ReadString().Trim();
                                 break;
                             case "Telecom":
-                                tmp.Telecom = reader.ReadString().Trim();
+                                entry.Telecom = reader.ReadString().Trim();
                                 break;
                             case "UserName":
-                                tmp.UserName = reader.ReadString().Trim();
+                                entry.UserName = reader.ReadString().Trim();
                                 break;
                             case "Password":
-                                tmp.Password = reader.ReadString().Trim();
+                                entry.Password = reader.ReadString().Trim();
                                 break;
                             case "APN":
-                                tmp.APN = reader.ReadString().Trim();
+                                entry.APN = reader.ReadString().Trim();
                                 break;
                             default:
                                 break;
@@ -121,7 +121,7 @@ namespace UsbGprsTcpConfig
                 else
                 {
                     if(reader.Name.Equals("GprsApn"))
-                        ApnList.Add(tmp);
+                        ApnList.Add(entry);
                 }
             }
         }
