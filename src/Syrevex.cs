@@ -314,12 +314,7 @@ namespace UsbGprsTcpConfig
             }
             Log("USB operation timed out. cmd={0}", lastCmd);
             TimeoutStop();
-            ready = true;
-            if (cmdQueue.Count > 0)
-            {
-                Write(cmdQueue[0]);
-                cmdQueue.RemoveAt(0);
-            }
+            SendNextQueued();
         }
 
         /// <summary>
@@ -534,6 +529,15 @@ namespace UsbGprsTcpConfig
                         break;
                     }
             }
+            SendNextQueued();
+        }
+
+        /// <summary>
+        /// Ends the wait for a reply, after DataRead or a timeout, and sends the next queued
+        /// command.
+        /// </summary>
+        private static void SendNextQueued()
+        {
             // Ready must be set before the queued report is passed to Write. With ready still
             // false, Write would add it back to the queue instead of sending it.
             ready = true;
